@@ -1,0 +1,8 @@
+/// <summary>
+/// Values follow declaration order: Gift is zero and Mission is one.
+/// </summary>
+public enum DoubleRewardType
+{
+	Gift,
+	Mission
+}
