@@ -1,6 +1,8 @@
 using System.IO;
 using UnityEngine;
 
+namespace Bloop;
+
 public class Game : MonoBehaviour
 {
     /// <summary>
@@ -110,7 +112,7 @@ public class Game : MonoBehaviour
             User.m_skins.Add(id);
             User.m_animationSkinUnlocked.Add(id);
             Instance.SaveUser();
-            NotificationSystem.Publish(new NewSkinEvent(SkinUnlockType.Pay, id));
+            NotificationSystem.Publish(new NewSkinEvent(Availability.Pay, id));
             SceneSystem.Load("SceneGame");
         }
     }

@@ -77,7 +77,7 @@ public class MinigameSystem : MonoBehaviour
     /// </summary>
     public static bool SkinAvailable()
     {
-        int count = Bloop.Game.Data.m_skins.FindAll(f => f.m_availability == SkinAvailability.Random && !Bloop.Game.User.m_skins.Contains(f.m_id)).Count;
+        int count = Bloop.Game.Data.m_skins.FindAll(f => f.m_availability == Availability.MiniGame && !Bloop.Game.User.m_skins.Contains(f.m_id)).Count;
         return count > 0;
     }
 
@@ -375,7 +375,7 @@ public class MinigameSystem : MonoBehaviour
             {
                 Bloop.Game.User.m_newSkin = _skinCatched.m_id;
                 Bloop.Game.User.m_skins.Add(_skinCatched.m_id);
-                NotificationSystem.Publish(new NewSkinEvent(SkinUnlockType.Minigame, _skinCatched.m_id));
+                NotificationSystem.Publish(new NewSkinEvent(Availability.MiniGame, _skinCatched.m_id));
             }
         }
     }

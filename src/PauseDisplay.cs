@@ -22,7 +22,7 @@ public class PauseDisplay : MonoBehaviour
     /// </summary>
     void UpdateDisplay()
     {
-        m_missionCurrent.SetActive(Game.User.MissionCurrent != null);
-        m_missionNext.SetActive(Game.User.MissionCurrent == null && MissionSystem.RemainingTime > 0);
+        m_missionCurrent.SetActive(Bloop.Game.User.MissionCurrent != null);
+        m_missionNext.SetActive(Bloop.Game.User.MissionCurrent == null && MissionSystem.RemainingTime > 0);
     }
 }

@@ -1,0 +1,6 @@
+public enum MissionGoal
+{
+	Catch,
+	SpecificSkinCatch,
+	Use
+}
