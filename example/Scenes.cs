@@ -161,6 +161,46 @@ public static class Scenes
     {
         GameObject root = new GameObject("SceneMinigame");
         root.SetActive(false);
+        Host.Add<Camera>("Main Camera", root);
+
+        GameObject popup = Host.Prefab("PopupNewSkin");
+        popup.AddComponent<Canvas>();
+        popup.AddComponent<SkinSelection>();
+        popup.AddComponent<SkinSettingDisplay>().m_name = Text("Name", popup);
+
+        MinigameSystem minigame = Host.Add<MinigameSystem>("Minigame", root);
+        minigame.m_popupNewSkin = popup;
+        minigame.m_animatorButton = minigame.gameObject.AddComponent<Animator>();
+        minigame.m_menu = Host.Child("Menu", root);
+        minigame.m_hookButtonDisplay = Host.Add<ButtonDisplay>("HookButton", minigame.m_menu);
+        minigame.m_promote = Host.Add<SkinDisplay>("Promote", root);
+        minigame.m_promote.m_name = Text("Name", minigame.m_promote.gameObject);
+        minigame.m_retry = Host.Child("Retry", root);
+        minigame.m_retry.SetActive(false);
+        minigame.m_retryCounter = Text("Counter", minigame.m_retry);
+        minigame.m_retryFree = Host.Child("Free", minigame.m_retry);
+        minigame.m_retryButtons = Host.Child("Paid", minigame.m_retry);
+        minigame.m_retryPrice = Text("Price", minigame.m_retryButtons);
+        minigame.m_retryAdButtonDisplay = Host.Add<ButtonDisplay>("Ad", minigame.m_retryButtons);
+
+        GameObject hook = Host.Child("Hook", root);
+        minigame.m_hook = hook.transform;
+        minigame.m_hookSpeedX = 10f;
+        minigame.m_hookSpeedY = 30f;
+        minigame.m_animatorHook = hook.AddComponent<Animator>();
+        minigame.m_hookSpriteRenderer = hook.AddComponent<SpriteRenderer>();
+        minigame.m_hookSound = hook.AddComponent<AudioSource>();
+        minigame.m_hookIcon = Host.Add<Image>("Icon", minigame.m_menu);
+        minigame.m_hookSnap = new List<Transform> { Host.Child("SnapLeft", hook).transform, Host.Child("SnapRight", hook).transform };
+        minigame.m_hookSnap[0].localPosition = new Vector3(-1f, -2f);
+        minigame.m_hookSnap[1].localPosition = new Vector3(1f, -2f);
+        minigame.m_skins = new List<MinigameSkin>();
+        for (int i = 0; i < 5; i++)
+        {
+            MinigameSkin slot = Host.Add<MinigameSkin>("Slot" + (i + 1), root);
+            slot.transform.localPosition = new Vector3(6f * i - 12f, -20f - 4.5f * i);
+            minigame.m_skins.Add(slot);
+        }
         root.SetActive(true);
     }
 }
