@@ -28,7 +28,7 @@ public static class Host
         for (int i = 0; i < data.m_skins.Count; i++)
         {
             // Each skin's free fish appear on a ring around the player's start.
-            data.m_skins[i].m_prefab = Boid(data.m_skins[i].m_name, new Vector3(25f * Mathf.Cos(i), 25f * Mathf.Sin(i)), false);
+            data.m_skins[i].m_prefab = Boid(data.m_skins[i].m_name, new Vector3(25f * Mathf.Cos(1 + 0.7f * i), 25f * Mathf.Sin(1 + 0.7f * i)), false);
         }
         data.m_shop = Prefab("Shop");
         data.m_shop.AddComponent<Shop>();
