@@ -14,7 +14,14 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            Console.WriteLine(Host.Command(line));
+            try
+            {
+                Console.WriteLine(Host.Command(line));
+            }
+            catch (NullReferenceException)
+            {
+                Console.WriteLine("not in this scene: " + line);
+            }
         }
     }
 }
