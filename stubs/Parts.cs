@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         public string m_state;
         public string m_trigger;
-        public Dictionary<string, bool> m_bools = new Dictionary<string, bool>();
+        [System.NonSerialized] public Dictionary<string, bool> m_bools = new Dictionary<string, bool>();
         public void SetBool(string p_name, bool p_value) { m_bools[p_name] = p_value; }
         public void SetTrigger(string p_name) { m_trigger = p_name; }
         public void CrossFade(string p_state, float p_duration, int p_layer = -1, float p_time = 0f) { m_state = p_state; }
@@ -52,8 +52,7 @@ namespace UnityEngine
 
     public class TrailRenderer : Behaviour
     {
-        public int m_clearCount;
-        public void Clear() { m_clearCount++; }
+        public void Clear() { }
     }
 
     public class Material : Object

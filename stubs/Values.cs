@@ -67,8 +67,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random _random = new System.Random();
-        public static void InitState(int p_seed) { _random = new System.Random(p_seed); }
+        static readonly System.Random _random = new System.Random();
         public static float Range(float min, float max) { return min + (float)_random.NextDouble() * (max - min); }
         public static int Range(int min, int max) { return max > min ? _random.Next(min, max) : min; }
     }

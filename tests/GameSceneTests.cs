@@ -21,6 +21,10 @@ public class GameSceneTests
         Assert.Equal(12, World.Player.m_boids.Count);
         Assert.Equal("Blood", Object.FindObjectOfType<BloodAnimation>().m_animator.m_state);
         Assert.Equal("Eat", hunter.GetComponent<Animator>().m_state);
+        Assert.True(hunter.GetComponent<Animator>().m_bools["hasTarget"]);
+        BoidAnimation animation = hunter.GetComponent<BoidAnimation>();
+        Assert.True(animation.m_audioSource.isPlaying && animation.m_audioSource.clip.name == "Eat");
+        Assert.True(animation.m_audioSourceAmb.loop && animation.m_audioSourceAmb.clip.name == "HunterAmbient");
         Assert.NotEqual((Vector2)Camera.main.transform.position, (Vector2)World.FlockCenter);
 
         World.EndGame();
