@@ -105,6 +105,7 @@ public class GameSceneTests
     public void CameraFollowsBackgroundMovesAndEffectsExpire()
     {
         World.Start();
+        World.RemoveHunters();
         GradientBackground background = Object.FindObjectOfType<GradientBackground>();
         Color top = background.m_material.m_colors["_TopColor"];
         World.Run(10);

@@ -13,6 +13,7 @@ public class MissionTests
     public void InfoBarSlidesInWithTheMissionFadesOutAndTellsItsSuccess()
     {
         World.Start(Save("catch1", 0, 0));
+        World.RemoveHunters();
         InfoBar bar = Object.FindObjectOfType<InfoBar>();
         World.Run(1);
         Assert.True(bar.m_rootMission.activeSelf);

@@ -17,7 +17,7 @@ static class World
         LeftRightMove._currentAngle = 0;
         AdNetwork.m_loaded = true;
         AdNetwork.m_watched = true;
-        string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         if (p_save != null)
         {
@@ -43,6 +43,11 @@ static class World
         fish.m_transform.position = FlockCenter + new Vector3(p_distance, 0);
         fish.m_rigidbody.velocity = Vector2.zero;
         return fish;
+    }
+
+    public static void RemoveHunters()
+    {
+        BoidFlocking.AllBoids.FindAll(b => b.controller != null && b.controller.m_target != null).ForEach(b => b.DestroyBoid());
     }
 
     public static void EndGame()
