@@ -12,7 +12,8 @@ public class EventLog
 
     public void HandleEvent(KillBoidEvent p_event)
     {
-        Console.WriteLine("  kill: a hunter eats a " + p_event.m_boid.setting.m_name + " fish");
+        Console.WriteLine("  kill: a hunter eats a " + p_event.m_boid.setting.m_name + " fish; blood: " + UnityEngine.Object.FindObjectOfType<BloodAnimation>().m_animator.m_state
+            + ", camera jolted to " + UnityEngine.Camera.main.transform.position + " from the flock at " + UnityEngine.Object.FindObjectOfType<FishPos>().transform.position);
     }
 
     public void HandleEvent(GameOverEvent p_event)

@@ -73,7 +73,7 @@ public class MinigameSystem : MonoBehaviour
     static int[] newSkinTemplate = new int[]{3, 4, 3, 4, 3, 4, 2, 3, 4, 4, 3, 4, 4, 2, 4, 4, 3, 4, 4, 4, 2, 3, 4, 4, 3, 4, 4, 2};
 
     /// <summary>
-    /// True while at least one Random-availability skin is not yet owned by the user.
+    /// True while at least one MiniGame-availability skin is not yet owned by the user.
     /// </summary>
     public static bool SkinAvailable()
     {
