@@ -23,7 +23,7 @@ public static class PoolManager
         }
     }
 
-    public static GameObject Create(GameObject p_prefab)
+    static GameObject Create(GameObject p_prefab)
     {
         GameObject copy = Object.Instantiate(p_prefab);
         _prefabs[copy] = p_prefab;
