@@ -71,14 +71,11 @@ public class Game : MonoBehaviour
 
     public void SaveUser()
     {
-        if (File.Exists(UserData.Path))
-        {
-            File.Delete(UserData.Path);
-        }
-
         string contents = JsonUtility.ToJson(_user);
         contents = CryptoSystem.Encryption(contents);
-        File.WriteAllText(UserData.Path, contents);
+        // Written beside the save first, then moved over it, so a failed write keeps the old save.
+        File.WriteAllText(UserData.Path + ".tmp", contents);
+        File.Move(UserData.Path + ".tmp", UserData.Path, true);
     }
 
     void OnApplicationPause(bool pauseStatus)

@@ -182,6 +182,7 @@ public class MinigameSystem : MonoBehaviour
     public void CloseRetry()
     {
         m_retry.SetActive(false);
+        Popup.count--;
         NewSkin();
     }
     /// <summary>
@@ -243,7 +244,10 @@ public class MinigameSystem : MonoBehaviour
     public void Reset(bool p_freeRetry = false)
     {
         // Balances the Popup.count++ done when the retry panel opened.
-        Popup.count--;
+        if (m_retry.activeSelf)
+        {
+            Popup.count--;
+        }
         BlurSystem.BlurStop();
         _freeRetry = p_freeRetry;
         m_menu.SetActive(true);

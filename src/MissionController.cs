@@ -104,7 +104,7 @@ public class MissionController : MonoBehaviour
         if (m_nextTimer != null)
         {
             // The mission timer is shown only when the minigame shortcut is not.
-            m_nextTimer.SetActive(!m_nextMinigame.activeInHierarchy && MissionSystem.RemainingTime > 0);
+            m_nextTimer.SetActive((m_nextMinigame == null || !m_nextMinigame.activeInHierarchy) && MissionSystem.RemainingTime > 0);
         }
         
     }

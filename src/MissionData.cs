@@ -127,8 +127,7 @@ public class Mission {
     {
         get
         {
-            // Reads _data directly, which is only set by the constructor or an earlier Data read.
-            int value = _data.Reward;
+            int value = Data.Reward;
             if(Bloop.Game.User.m_missionCount == 1)
             {
                 value = 500;

@@ -27,6 +27,12 @@ public class MinigameTests
         MinigameSystem minigame = Open("{\"m_currency\":350,\"m_skins\":[1,2,3]}");
         Assert.Equal(50, Bloop.Game.User.m_currency);
         Assert.True(minigame.m_hook.gameObject.activeSelf);
+        int popups = Popup.count;
+        minigame.m_skins.ForEach(s => s.m_transform.position = new Vector3(0, 100));
+        World.Run(1.1f);
+        Host.Command("dive");
+        World.Run(3);
+        Assert.Equal(popups, Popup.count);
         float x = minigame.m_hook.position.x;
         Catch(minigame, 4);
         Assert.NotEqual(x, minigame.m_hook.position.x);
@@ -63,9 +69,11 @@ public class MinigameTests
         Assert.Equal(1, Bloop.Game.User.m_adWatchCount);
 
         minigame = Open("{\"m_currency\":300,\"m_skins\":[1,2,3]}");
+        int popups = Popup.count;
         Catch(minigame, 2);
         World.Run(9);
         Assert.False(minigame.m_retry.activeSelf);
+        Assert.Equal(popups + 1, Popup.count);
         Assert.Equal("Coral", Object.FindObjectOfType<SkinSelection>().GetComponent<SkinSettingDisplay>().m_name.text);
         Assert.Equal(new[] { 1, 2, 3 }, Bloop.Game.User.m_skins);
     }
