@@ -205,7 +205,7 @@ public class MinigameSystem : MonoBehaviour
             shop.m_focusOnPack = true;
             shop.m_displayGift = false;
             shop.m_startIndex = 0;
-            GameObject n = Popup.Display(Bloop.Game.Data.m_shop, true);
+            Popup.Display(Bloop.Game.Data.m_shop, true);
             // Shop flags are cleared again after the popup is built so later shop openings start
             // with their defaults.
             shop.m_startIndex = 0;
@@ -483,10 +483,9 @@ public class MinigameSystem : MonoBehaviour
     {
         bool paid = Bloop.Game.User.m_skins.Contains(34);
         bool ad = AdSystem.IsReadyAdVideo();
-        bool adPref = true;
 
         bool newSkin = !Bloop.Game.User.m_skins.Contains(_skinCatched.m_id);
-        if (newSkin || !adPref || _retryUsed)
+        if (newSkin || _retryUsed)
         {
             NewSkin();
         }

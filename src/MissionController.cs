@@ -175,7 +175,6 @@ public class MissionController : MonoBehaviour
     }
     public void UpdateDisplay()
     {
-        bool complete = true;
         bool displayAd = AdSystem.IsReadyAdVideo();
         if (m_rootNew != null)
         {
@@ -199,8 +198,7 @@ public class MissionController : MonoBehaviour
             }
             if (m_buttonClaim != null)
             {
-                // m.Success == complete is simply m.Success, since complete is always true.
-                m_buttonClaim.SetActive(m.Success == complete);
+                m_buttonClaim.SetActive(m.Success);
             }
             if (m_buttonReplace != null)
             {
