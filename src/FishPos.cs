@@ -1,9 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty MonoBehaviour; its presence on a GameObject is its only effect, as no members are shown.
+/// Empty MonoBehaviour; its presence on a GameObject is its only effect.
 /// </summary>
 public class FishPos : MonoBehaviour {
-	public FishPos() {
-	}
 }

@@ -10,7 +10,4 @@ public class LevelData {
 	/// Defaults to 5 when no value is set.
 	/// </summary>
 	public float m_newFishRate = 5;
-
-	public LevelData() {
-	}
 }
